@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace GALMEREX
+{
+    public class CollisionManager : MonoBehaviour
+    {
+        public void ApplyCollisionRules()
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class Tamandua : Animal
+{
+    private void Awake()
+    {
+        // Set in Awake, so Size is ready before any Start runs.
+        Size = ESize.Medium;
+    }
+}

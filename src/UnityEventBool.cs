@@ -1,0 +1,6 @@
+using System;
+using UnityEngine.Events;
+
+// Bool Event
+[Serializable]
+public class UnityEventBool : UnityEvent<bool> { }

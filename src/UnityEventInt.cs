@@ -1,0 +1,9 @@
+using System;
+using UnityEngine.Events;
+
+/// <summary>
+/// Serializable so the Inspector can show and wire this int event; ICustomEvent is shown only as a
+/// declared type.
+/// </summary>
+[Serializable]
+public class UnityEventInt : UnityEvent<int>, ICustomEvent { }
