@@ -55,7 +55,7 @@ public class Arrow : MonoBehaviour
     {
         if (pullAndRelease == null || start == null) return;
 
-        Vector2 normalizedDir = pullAndRelease.GetThrowDirection();
+        Vector2 normalizedDir = pullAndRelease.GetThrowDirection().normalized;
         // A unit direction divided by 3 puts end a third of a unit from start.
         end.transform.localPosition = start.transform.localPosition + new Vector3(normalizedDir.x, normalizedDir.y, 0) / 3;
         end.transform.LookAt(start.transform.position);

@@ -151,7 +151,7 @@ public class GrabController : MonoBehaviour {
         rigidbody2D.velocity = Vector2.zero;
         transform.position = initialPosition;
         transform.parent = initialParent;
-        transform.localScale = Vector3.one;
+        transform.localScale = initialScale;
         spriteRenderer.sortingOrder = initialSortingOrder;
         spriteRenderer.sortingLayerID = initialSortingLayerID;
         events.OnReset.Invoke ();
