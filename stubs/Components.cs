@@ -9,7 +9,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize { get; set; } = 5;
-        public bool orthographic { get; set; } = true;
         public float aspect => (float)Screen.width / Screen.height;
 
         /// <summary>The enabled camera tagged MainCamera.</summary>

@@ -219,7 +219,7 @@ namespace UnityEngine
         }
 
         /// <summary>Calls the message by name, private ones too; what it throws is logged, as the engine does.</summary>
-        public static void Send(object target, string message, params object[] args)
+        internal static void Send(object target, string message, params object[] args)
         {
             MethodInfo method = FindMethod(target.GetType(), message, args.Length);
             if (method == null) return;
@@ -266,7 +266,7 @@ namespace UnityEngine
 
         static GameObject Clone(GameObject source, Dictionary<Object, Object> map)
         {
-            var copy = new GameObject(source.name) { tag = source.tag, layer = source.layer };
+            var copy = new GameObject(source.name) { tag = source.tag };
             copy.SetActive(source.activeSelf);
             map[source] = copy;
             map[source.transform] = copy.transform;

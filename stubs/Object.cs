@@ -50,15 +50,6 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object => (T)Engine.Instantiate(original);
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            T copy = Instantiate(original);
-            Transform t = (copy as GameObject)?.transform ?? (copy as Component)?.transform;
-            t.position = position;
-            t.rotation = rotation;
-            return copy;
-        }
-
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
 
         /// <summary>Components on active objects of the loaded scenes.</summary>
@@ -89,7 +80,6 @@ namespace UnityEngine
         public Transform transform { get; }
         public GameObject gameObject => this;
         public string tag { get; set; } = "Untagged";
-        public int layer { get; set; }
         public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
@@ -108,7 +98,6 @@ namespace UnityEngine
         public T GetComponent<T>() => components.Where(c => c).OfType<T>().FirstOrDefault();
         public Component GetComponent(Type type) => components.FirstOrDefault(c => c && type.IsInstanceOfType(c));
         public T[] GetComponents<T>() => components.Where(c => c).OfType<T>().ToArray();
-        public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
         public T[] GetComponentsInChildren<T>() => transform.Hierarchy().SelectMany(t => t.gameObject.GetComponents<T>()).ToArray();
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
@@ -116,9 +105,8 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             foreach (RequireComponent require in type.GetCustomAttributes<RequireComponent>(true))
-                foreach (Type needed in new[] { require.m_Type0, require.m_Type1 })
-                    if (needed != null && GetComponent(needed) == null)
-                        AddComponent(needed);
+                if (GetComponent(require.m_Type0) == null)
+                    AddComponent(require.m_Type0);
             Component component = (Component)Activator.CreateInstance(type, true);
             Inspector.Fill(component);
             component.Attach(this);
@@ -149,7 +137,6 @@ namespace UnityEngine
         public T GetComponent<T>() => owner.GetComponent<T>();
         public Component GetComponent(Type type) => owner.GetComponent(type);
         public T[] GetComponents<T>() => owner.GetComponents<T>();
-        public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>() => owner.GetComponentsInChildren<T>();
 
         public T GetComponentInParent<T>()
@@ -181,7 +168,6 @@ namespace UnityEngine
         }
 
         internal override bool IsEnabled => isEnabled;
-        public bool isActiveAndEnabled => isEnabled && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -196,7 +182,6 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(IEnumerator routine) => Coroutine.Stop(c => c.owner == this && c.routine == routine);
-        public void StopCoroutine(Coroutine routine) => Coroutine.Stop(c => c == routine);
         public void StopAllCoroutines() => Coroutine.Stop(c => c.owner == this);
     }
 

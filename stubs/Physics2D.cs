@@ -17,7 +17,6 @@ namespace UnityEngine
         public bool isKinematic { get; set; }
         public bool simulated { get; set; } = true;
         public float mass { get; set; } = 1;
-        public Vector2 position => transform.position;
 
         public void AddForce(Vector2 f) => AddForce(f, ForceMode2D.Force);
 
@@ -45,7 +44,7 @@ namespace UnityEngine
 
     public class BoxCollider2D : Collider2D
     {
-        public Vector2 size { get; set; } = Vector2.one;
+        public Vector2 size { get; set; } = new Vector2(1, 1);
 
         internal override (Vector2 min, Vector2 max) Bounds()
         {
@@ -60,8 +59,6 @@ namespace UnityEngine
     {
         public Collider2D collider { get; internal set; }
         public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
-        public Rigidbody2D rigidbody => collider.attachedRigidbody;
     }
 
     /// <summary>A spring joint; nothing here moves it.</summary>

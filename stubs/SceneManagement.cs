@@ -17,8 +17,6 @@ namespace UnityEngine.SceneManagement
         static Scene active = new Scene { name = "", buildIndex = -1 };
         static int? pending;
 
-        public static int sceneCountInBuildSettings => buildList.Count;
-
         /// <summary>Adds a scene to the build list; the builder makes its objects.</summary>
         public static void AddToBuild(string name, Action build) => buildList.Add((name, build));
 

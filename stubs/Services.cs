@@ -41,9 +41,8 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
-        public Type m_Type0, m_Type1;
+        public Type m_Type0;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) : this(requiredComponent) { m_Type1 = requiredComponent2; }
     }
 
     public static class Time
@@ -55,10 +54,8 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; private set; }
         public static int frameCount { get; private set; }
         public static float time => (float)scaledSeconds;
-        public static float unscaledTime => (float)realSeconds;
         public static double timeAsDouble => scaledSeconds;
         public static double unscaledTimeAsDouble => realSeconds;
-        public static float realtimeSinceStartup => (float)realSeconds;
 
         internal static void Advance(float frame)
         {
@@ -129,7 +126,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message?.ToString() ?? "Null");
-        public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
         public static void LogError(object message) => Console.WriteLine("Error: " + message);
         public static void LogException(Exception exception) => Console.WriteLine("Exception: " + exception);
 

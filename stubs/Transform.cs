@@ -81,8 +81,6 @@ namespace UnityEngine
         public Vector3 lossyScale => parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale);
 
         public Vector3 up => rotation * Vector3.up;
-        public Vector3 right => rotation * Vector3.right;
-        public Vector3 forward => rotation * Vector3.forward;
 
         public Vector3 TransformPoint(Vector3 point)
         {
@@ -104,8 +102,6 @@ namespace UnityEngine
         public void Translate(Vector3 translation, Space relativeTo) =>
             position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
 
-        public void Rotate(Vector3 eulers) => Rotate(eulers, Space.Self);
-
         public void Rotate(Vector3 eulers, Space relativeTo)
         {
             if (relativeTo == Space.Self) localRotation = localRotation * Quaternion.Euler(eulers);
@@ -126,9 +122,5 @@ namespace UnityEngine
             Vector3 forwardDirection = worldPosition - position;
             if (forwardDirection.sqrMagnitude > 1e-10f) rotation = Quaternion.LookRotation(forwardDirection, worldUp);
         }
-
-        public void LookAt(Transform target) => LookAt(target.position);
-
-        public Transform Find(string childName) => children.FirstOrDefault(c => c.name == childName);
     }
 }
