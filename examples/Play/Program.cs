@@ -119,6 +119,8 @@ public static class Commands
         return null;
     }
 
+    static string Off(SoundManager sound, string source) => Inspector.Get<AudioSource>(sound, source).enabled ? "" : " (off)";
+
     /// <summary>The state a player would see.</summary>
     static void Show()
     {
@@ -142,10 +144,14 @@ public static class Commands
         CenarioHUD scenarios = Object.FindObjectOfType<CenarioHUD>();
         if (scenarios != null)
             Console.WriteLine("settings shown: " + string.Join(", ", scenarios.GetComponentsInChildren<Image>().Where(i => i.color.a > 0).Select(i => i.name)));
-        Console.WriteLine("texts: " + string.Join(", ", Object.FindObjectsOfType<TextMeshProUGUI>().Select(t => t.name + "=" + t.text)));
+        Console.WriteLine("texts: " + string.Join(", ", Object.FindObjectsOfType<TextMeshProUGUI>().Select(t => t.name + "=" + t.text)
+            .Concat(Object.FindObjectsOfType<Text>().Select(t => t.name + "=" + t.text))));
+        Console.WriteLine("effects: " + string.Join(", ", Object.FindObjectsOfType<ParticleSystem>().Select(p => p.name + " " + (Vector2)p.transform.position))
+            + "; time scale " + Time.timeScale);
         Console.WriteLine("score " + Scenes.GameState.Score + ", high score " + Scenes.GameState.HighScore);
         SoundManager sound = Object.FindObjectOfType<SoundManager>();
-        Console.WriteLine((sound != null ? "volumes: music " + sound.MusicVolume.ToString("0.00", Invariant) + ", sfx " + sound.SfxVolume.ToString("0.00", Invariant) + "; " : "")
+        Console.WriteLine((sound != null ? "volumes: music " + sound.MusicVolume.ToString("0.00", Invariant) + Off(sound, "musicSource")
+            + ", sfx " + sound.SfxVolume.ToString("0.00", Invariant) + Off(sound, "sfxSource") + "; " : "")
             + "quality: " + QualitySettings.names[QualitySettings.GetQualityLevel()]);
     }
 }

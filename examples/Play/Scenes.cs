@@ -20,6 +20,9 @@ public static class Scenes
     public static GameState GameState { get; private set; }
     public static Stage[] Stages { get; private set; }
     public static BoolVariableSO FirstTimePlaying { get; private set; }
+    public static BoolVariableSO FirstTimeSetting { get; private set; }
+    public static FloatVariableSO OrganLife { get; private set; }
+    public static GameEvent MinigameOver { get; private set; }
     public static Dictionary<string, GameObject> Prefabs { get; private set; }
 
     /// <summary>Creates the assets, then the build list in the order of EScenes.</summary>
@@ -42,8 +45,12 @@ public static class Scenes
                 ("cutsceneImage", Sprites("Cutscene" + (i + 1), 2)), ("nextStage", i < 2 ? Stages[i + 1] : null));
             Stages[i] = stage;
         }
-        GameState = Asset<GameState>("GameState", ("currentStage", Stages[0]), ("initialStage", Stages[0]));
+        GameState = Asset<GameState>("GameState", ("currentStage", Stages[0]), ("initialStage", Stages[0]),
+            ("music", Asset<BoolVariableSO>("Musica", ("_value", true))), ("sounds", Asset<BoolVariableSO>("Sons", ("_value", true))));
         FirstTimePlaying = Asset<BoolVariableSO>("FirstTimePlaying", ("_value", true));
+        FirstTimeSetting = Asset<BoolVariableSO>("PrimeiraVezNoCenario", ("_value", true));
+        OrganLife = Asset<FloatVariableSO>("VidaOrgao", ("_value", 3f), ("minMax", new Vector2(0, 3)));
+        MinigameOver = Asset<GameEvent>("FimDoMinigame");
         Prefabs = new Dictionary<string, GameObject>
         {
             ["Capivara"] = Walker<Capivara>("Capivara", 2), ["Mico"] = Walker<Mico>("Mico", 0),
@@ -95,6 +102,14 @@ public static class Scenes
 
     static T Events<T>(object component) => Inspector.Get<T>(component, "events");
 
+    static UnityEngine.Events.UnityEvent Event(object component, string field) => Inspector.Get<UnityEngine.Events.UnityEvent>(component, field);
+
+    static MonobehaviorEvents.Events OnStart(GameObject go)
+    {
+        MonobehaviorEvents events = Add<MonobehaviorEvents>(go, ("onStart", true));
+        return Events<MonobehaviorEvents.Events>(events);
+    }
+
     static Camera MainCamera()
     {
         GameObject go = Make("Main Camera", null, 0, 0);
@@ -139,8 +154,19 @@ public static class Scenes
         Add<LevelManager>(Make("LevelManager"), ("gameState", GameState));
         Make("PersistenceManager").AddComponent<PersistenceManager>();
         GameObject sound = Make("SoundManager");
-        Add<SoundManager>(sound, ("musicSource", Make("Musica", sound.transform).AddComponent<AudioSource>()),
-            ("sfxSource", Make("Efeitos", sound.transform).AddComponent<AudioSource>()));
+        AudioSource musicSource = Make("Musica", sound.transform).AddComponent<AudioSource>();
+        AudioSource sfxSource = Make("Efeitos", sound.transform).AddComponent<AudioSource>();
+        Add<SoundManager>(sound, ("musicSource", musicSource), ("sfxSource", sfxSource));
+        sound.AddComponent<DontDestroyOnLoad>();
+        var audioSwitches = new List<BoolVariableListener.Listener>();
+        foreach (var (variable, source) in new[] { ("music", musicSource), ("sounds", sfxSource) })
+        {
+            var listener = Inspector.New<BoolVariableListener.Listener>();
+            listener.Event = Inspector.Get<BoolVariableSO>(GameState, variable);
+            listener.Response.AddListener(on => source.enabled = on);
+            audioSwitches.Add(listener);
+        }
+        Add<BoolVariableListener>(sound, ("onStart", true), ("listeners", audioSwitches));
         Make("PlayGamesManager").AddComponent<PlayGamesManager>();
 
         Transform canvas = Make("Canvas").transform;
@@ -154,6 +180,13 @@ public static class Scenes
         music.value = sfx.value = 1;
         Add<AjustesHUD>(settings.gameObject, ("musicVolumeSlider", music), ("sfxVolumeSlider", sfx),
             ("qualities", Add<Dropdown>(Make("Qualidade", settings.transform))));
+        foreach (var (name, toggled) in new (string, UnityEngine.Events.UnityAction<bool>)[] { ("SomMusica", GameState.ToggleMusic), ("SomEfeitos", GameState.ToggleSounds) })
+        {
+            GameObject toggle = Make(name, settings.transform);
+            toggle.AddComponent<Toggle>().onValueChanged.AddListener(toggled);
+            Add<ToggleUIActions>(toggle, ("checkMarkOn", Add<Image>(Make("Ligado", toggle.transform))),
+                ("checkMarkOff", Add<Image>(Make("Desligado", toggle.transform))));
+        }
         Add<UIManager>(Make("UIManager"), ("panels", new List<CanvasGroup> { menu, credits, settings }));
 
         GameObject connect = Make("ConectarGooglePlay", canvas);
@@ -205,7 +238,33 @@ public static class Scenes
         CutsceneHUD cutscene = Add<CutsceneHUD>(cutsceneHud, ("gameState", GameState),
             ("image", Add<Image>(Make("Imagem", cutsceneHud.transform))), ("lastCutscene", Sprites("CutsceneFinal", 1)));
         GameObject scoreHud = Panel("ScoreHUD", canvas, true).gameObject;
-        Add<ScoreHUD>(scoreHud, ("score", Label("Pontos", scoreHud.transform)), ("IscorableComp", GameState));
+        TextMeshProUGUI points = Label("Pontos", scoreHud.transform);
+        Add<ScoreHUD>(scoreHud, ("score", points), ("IscorableComp", GameState));
+        TransformController floatingPoints = Add<TransformController>(points.gameObject, ("speed", 1f));
+        Make("BtnPausa", canvas).AddComponent<TimeController>();
+
+        GameObject popUpPanel = Panel("PopUpTutorial", canvas, false).gameObject;
+        PopUpTutorialHUD popUp = Add<PopUpTutorialHUD>(popUpPanel, ("firstTimePlaying", FirstTimeSetting));
+        DelayedEvent hidePopUp = Add<DelayedEvent>(popUpPanel, ("delay", 3f));
+        Event(popUp, "responseOnTrue").AddListener(() =>
+        {
+            popUp.EnableHUD();
+            hidePopUp.StartTimer();
+        });
+        Event(hidePopUp, "response").AddListener(() =>
+        {
+            popUp.DisableHUD();
+            FirstTimeSetting.Value = false;
+        });
+        OnStart(popUpPanel).onStart.AddListener(popUp.CheckFirstPlaying);
+
+        AnimationController animation = player.AddComponent<AnimationController>();
+        GameObject blood = Make("Sangue", player.transform);
+        blood.AddComponent<ParticleSystem>();
+        Add<CFX_AutoDestructShuriken>(blood, ("OnlyDeactivate", true));
+        Add<CFX_AutoRotate>(blood, ("rotation", new Vector3(0, 0, 180)));
+        blood.SetActive(false);
+        Events<EvolutionSystem.Events>(evolution).OnStartGettingBlood.AddListener(() => blood.SetActive(true));
 
         Events<PullAndRelease.Events>(pull).OnPrepareThrow.AddListener(() => arrow.SetActive(true));
         Events<PullAndRelease.Events>(pull).OnThrow.AddListener(() =>
@@ -218,7 +277,10 @@ public static class Scenes
         {
             GameState.AddToScore(10);
             zoom.StartZoomTargetDuringTime(3);
+            floatingPoints.MoveUpDuringTime(0.5f);
+            animation.SetBoolOn("Agarrado");
         });
+        grabEvents.OnUnGrab.AddListener(() => animation.SetBoolOff("Agarrado"));
         grabEvents.OnHitFloor.AddListener(() => GameState.RemoveFromScore(5));
         grabEvents.OnReset.AddListener(() =>
         {
@@ -281,14 +343,19 @@ public static class Scenes
         GameObject organ = Make("Orgao", null, 0, -2);
         Box(organ, 2, 1, true);
         DebugController log = organ.AddComponent<DebugController>();
-        Inspector.Get<UnityEngine.Events.UnityEvent>(organ.AddComponent<Organ>(), "OnTakeHit").AddListener(() => log.Log("Orgao atingido"));
+        MoveTransform mask = Make("Mascara", organ.transform).AddComponent<MoveTransform>();
+        Event(organ.AddComponent<Organ>(), "OnTakeHit").AddListener(() =>
+        {
+            log.Log("Orgao atingido");
+            OrganLife.Decrease();
+            mask.AddY(0.5f);
+        });
         GameObject enemy = Make("Inimigo", null, 0, 4);
         enemy.tag = "Enemy";
         enemy.AddComponent<Enemy>();
         Box(enemy, 1, 1, false);
-        Rigidbody2D body = enemy.AddComponent<Rigidbody2D>();
-        body.isKinematic = true;
-        body.velocity = new Vector2(0, -1);
+        enemy.AddComponent<Rigidbody2D>().isKinematic = true;
+        Add<MoveDownAndRepeat>(enemy, ("speed", 2f), ("minY", -5f), ("maxY", 4f));
 
         Transform canvas = Make("Canvas").transform;
         CanvasGroup panel = Panel("Instrucoes", canvas, false);
@@ -304,6 +371,30 @@ public static class Scenes
             ("btnNext", Make("BtnProximo", hud.transform)), ("btnPrevious", Make("BtnAnterior", hud.transform)),
             ("btnBack", Make("BtnVoltar", hud.transform)));
         Add<UIManager>(Make("UIManager"), ("panels", new List<CanvasGroup> { panel }));
+
+        HUDController gameOver = Add<HUDController>(Panel("FimDeJogo", canvas, false).gameObject);
+        var over = Inspector.New<GameEventListener.Listener>();
+        over.Event = MinigameOver;
+        over.Response.AddListener(() =>
+        {
+            gameOver.Enable();
+            Controller<MinigameController>.Instance.IsGameFinished = true;
+        });
+        Add<GameEventListener>(gameOver.gameObject, ("listeners", new List<GameEventListener.Listener> { over }));
+
+        GameObject life = Make("Vida", canvas);
+        TextController lifeText = Add<TextController>(life);
+        var lifeListener = Inspector.New<FloatVariableListener.Listener>();
+        lifeListener.Event = OrganLife;
+        lifeListener.OnChangeEvent.AddListener(lifeText.SetText);
+        lifeListener.OnHitMinEvent.AddListener(v => MinigameOver.Raise());
+        Add<FloatVariableListener>(life, ("listeners", new List<FloatVariableListener.Listener> { lifeListener }));
+        OnStart(life).onStart.AddListener(() =>
+        {
+            OrganLife.Add(3);
+            lifeText.SetText(OrganLife.Value);
+            Controller<MinigameController>.Instance.IsGameFinished = false;
+        });
     }
 
     static void Victory()
@@ -313,5 +404,10 @@ public static class Scenes
         Add<VictoryHUD>(victory, ("gameState", GameState), ("txtFinalScore", Label("PontuacaoFinal", victory.transform)),
             ("txtHighScore", Label("Recorde", victory.transform)));
         Make("BtnMenu", victory.transform).AddComponent<ButtonAction>();
+        GameObject fireworks = Make("Fogos", null, 0, -3);
+        fireworks.AddComponent<ParticleSystem>().duration = 2;
+        fireworks.AddComponent<CFX_AutoDestructShuriken>();
+        Add<CFX_Demo_Translate>(fireworks, ("speed", 2f), ("axis", Vector3.up), ("rotation", Vector3.zero));
+        Add<CFX_Demo_RotateCamera>(Make("Estrela", null, 3, 0), ("rotationCenter", victory.transform));
     }
 }

@@ -26,9 +26,12 @@ public abstract class GameTest : IDisposable
         NewRun();
     }
 
+    /// <summary>A new process would start with no names kept by DontDestroyOnLoad.</summary>
     protected static void NewRun()
     {
         Engine.Reset();
+        ((System.Collections.Generic.List<string>)typeof(DontDestroyOnLoad)
+            .GetField("dontDestroyObjects", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
         Random.InitState(7);
         Scenes.Register();
     }

@@ -36,6 +36,8 @@ public class MenuTests : GameTest
         Assert.Equal(0.4f, Find<SoundManager>().MusicVolume);
         Assert.Equal(0.6f, Find<SoundManager>().SfxVolume);
         Assert.NotEqual(2, QualitySettings.GetQualityLevel());
+        Play("set SomMusica false");
+        Assert.False(Inspector.Get<AudioSource>(Find<SoundManager>(), "musicSource").enabled);
         Play("press Ajustes BtnSalvar");
         Assert.Equal(2, QualitySettings.GetQualityLevel());
         Assert.True(File.Exists(Path.Combine(dataPath, "gameinfo.json")));

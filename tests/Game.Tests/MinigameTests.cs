@@ -25,10 +25,13 @@ public class MinigameTests : GameTest
     }
 
     [Fact]
-    public void FinishedMinigame_DoesNotShoot()
+    public void OrganOutOfLife_FinishesTheMinigameAndTheCannonStops()
     {
         Load(EScenes.Minigame);
-        Controller<MinigameController>.Instance.IsGameFinished = true;
+        Play("wait 12");
+        Assert.Equal(0, Scenes.OrganLife.Value);
+        Assert.Equal(1, Panel("FimDeJogo").alpha);
+        Assert.True(Controller<MinigameController>.Instance.IsGameFinished);
         Play("tap 3 0", "wait 0.5");
         Assert.Null(Find<Bullet>());
     }

@@ -45,6 +45,19 @@ public class PlayTests : GameTest
     }
 
     [Fact]
+    public void TutorialPopUp_ShowsOnTheFirstSettingOnlyAndHidesAfterAWhile()
+    {
+        StartPlaying();
+        Assert.Equal(1, Panel("PopUpTutorial").alpha);
+        Play("press BtnPausa ToggleTimeScale", "wait 4");
+        Assert.Equal(1, Panel("PopUpTutorial").alpha);
+        Play("press BtnPausa ToggleTimeScale", "wait 3");
+        Assert.Equal(0, Panel("PopUpTutorial").alpha);
+        Load(EScenes.Game_Rural);
+        Assert.Equal(0, Panel("PopUpTutorial").alpha);
+    }
+
+    [Fact]
     public void StoppedInput_DragsNothing()
     {
         GameObject player = StartPlaying();
