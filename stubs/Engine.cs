@@ -136,10 +136,7 @@ namespace UnityEngine
             {
                 List<Transform> hierarchy = go.transform.Hierarchy().ToList();
                 foreach (Component c in hierarchy.SelectMany(t => t.gameObject.components).ToList())
-                {
-                    Disable(c);
-                    if (c.awoken) Send(c, "OnDestroy");
-                }
+                    Retire(c);
                 foreach (Transform t in hierarchy)
                 {
                     foreach (Component c in t.gameObject.components) c.destroyed = true;
@@ -150,8 +147,7 @@ namespace UnityEngine
             }
             else if (target is Component c && !(c is Transform))
             {
-                Disable(c);
-                if (c.awoken) Send(c, "OnDestroy");
+                Retire(c);
                 c.destroyed = true;
                 c.gameObject.components.Remove(c);
             }
@@ -164,14 +160,20 @@ namespace UnityEngine
         static bool IsLive(Component c) =>
             !c.destroyed && c.gameObject.InScene && c.gameObject.activeInHierarchy && c.IsEnabled;
 
-        static void Disable(Component c)
+        /// <summary>OnDisable once for each OnEnable.</summary>
+        static void SendOnDisable(Component c)
         {
-            if (c.enabledCalled)
-            {
-                c.enabledCalled = false;
-                Send(c, "OnDisable");
-            }
+            if (!c.enabledCalled) return;
+            c.enabledCalled = false;
+            Send(c, "OnDisable");
+        }
+
+        /// <summary>What a component gets as it is destroyed: OnDisable, its coroutines ended, OnDestroy.</summary>
+        static void Retire(Component c)
+        {
+            SendOnDisable(c);
             if (c is MonoBehaviour mb) mb.StopAllCoroutines();
+            if (c.awoken) Send(c, "OnDestroy");
         }
 
         internal static void Refresh(GameObject go)
@@ -200,11 +202,7 @@ namespace UnityEngine
             }
             else if (!IsLive(c))
             {
-                if (c.enabledCalled)
-                {
-                    c.enabledCalled = false;
-                    Send(c, "OnDisable");
-                }
+                SendOnDisable(c);
                 if (!activeInScene && c is MonoBehaviour mb) mb.StopAllCoroutines();
             }
         }

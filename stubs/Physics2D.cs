@@ -76,14 +76,14 @@ namespace UnityEngine
         {
             foreach (Rigidbody2D body in Object.FindObjectsOfType<Rigidbody2D>())
                 if (body.simulated) body.Move(dt);
-            List<Collider2D> colliders = Object.FindObjectsOfType<Collider2D>()
-                .Where(c => c.enabled && (c.attachedRigidbody == null || c.attachedRigidbody.simulated)).ToList();
+            var colliders = Object.FindObjectsOfType<Collider2D>().Where(c => c.enabled)
+                .Select(c => (collider: c, body: c.attachedRigidbody)).Where(c => c.body == null || c.body.simulated).ToList();
             var now = new HashSet<(Collider2D, Collider2D, bool)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
-                    Collider2D a = colliders[i], b = colliders[j];
-                    Rigidbody2D bodyA = a.attachedRigidbody, bodyB = b.attachedRigidbody;
+                    var (a, bodyA) = colliders[i];
+                    var (b, bodyB) = colliders[j];
                     if ((bodyA == null && bodyB == null) || bodyA == bodyB || !Overlap(a, b)) continue;
                     bool trigger = a.isTrigger || b.isTrigger;
                     var pair = (a, b, trigger);

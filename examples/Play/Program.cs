@@ -54,7 +54,7 @@ public static class Commands
                 Press(words[1], words[2], words.Length > 3 ? string.Join(" ", words.Skip(3)) : null);
                 break;
             case "set" when words.Length == 3:
-                Press(words[1], "set_" + (Find(words[1])?.GetComponent<Toggle>() ? "isOn" : "value"), words[2]);
+                Press(words[1], "set_" + (GameObject.Find(words[1])?.GetComponent<Toggle>() ? "isOn" : "value"), words[2]);
                 break;
             case "show":
                 Show();
@@ -64,8 +64,6 @@ public static class Commands
                 break;
         }
     }
-
-    static GameObject Find(string name) => Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).FirstOrDefault(g => g.name == name);
 
     /// <summary>A finger at a world point: down, or moving there when it is already down.</summary>
     static bool Touch(string x, string y)
@@ -83,7 +81,7 @@ public static class Commands
     /// <summary>What a wired button does: calls that public method on the object's components.</summary>
     static void Press(string objectName, string method, string arg)
     {
-        GameObject go = Find(objectName);
+        GameObject go = GameObject.Find(objectName);
         if (go == null)
         {
             Console.WriteLine("No object named " + objectName);
@@ -114,8 +112,8 @@ public static class Commands
         if (type == typeof(float) && float.TryParse(arg, NumberStyles.Float, Invariant, out float f)) return f;
         if (type == typeof(bool) && bool.TryParse(arg, out bool b)) return b;
         if (type.IsEnum && Enum.TryParse(type, arg, out object e)) return e;
-        if (type == typeof(GameObject)) return Find(arg);
-        if (typeof(Component).IsAssignableFrom(type)) return Find(arg)?.GetComponent(type);
+        if (type == typeof(GameObject)) return GameObject.Find(arg);
+        if (typeof(Component).IsAssignableFrom(type)) return GameObject.Find(arg)?.GetComponent(type);
         return null;
     }
 
@@ -126,7 +124,7 @@ public static class Commands
     {
         Console.WriteLine("scene: " + SceneManager.GetActiveScene().name);
         Console.WriteLine("panels shown: " + string.Join(", ", Object.FindObjectsOfType<CanvasGroup>().Where(g => g.alpha > 0).Select(g => g.name)));
-        GameObject player = Object.FindObjectsOfType<GrabController>().Select(g => g.gameObject).FirstOrDefault();
+        GameObject player = Object.FindObjectOfType<GrabController>()?.gameObject;
         if (player != null)
         {
             EvolutionSystem evolution = player.GetComponent<EvolutionSystem>();
