@@ -306,7 +306,7 @@ public static class Scenes
         GameObject[] humans = { Prefabs["Humano"], Prefabs["HumanoProtegido"] };
         Add<SpawnManager>(Make("SpawnManager"), ("closeLaneY", close), ("middleLaneY", middle), ("farLaneY", far),
             ("minAnimalsPerLane", 1), ("maxAnimalsPerLane", 2), ("chanceToSpawnHuman", 50f),
-            ("minHumansPerLane", 1), ("maxHumansPerLane", 1),
+            ("minHumansPerLane", 1), ("maxHumansPerLane", 2),
             ("animalCloseLane", Lane(capivara, mico)), ("animalMiddleLane", Lane(Prefabs["Tamandua"], capivara)),
             ("animalFarLane", Lane(Prefabs["LoboGuara"], mico)), ("humanCloseLane", Lane(humans)), ("humanMiddleLane", Lane(humans)),
             ("humanFarLane", Lane(humans)));

@@ -211,6 +211,7 @@ public class PlayTests : GameTest
         AI[] walkers = Object.FindObjectsOfType<AI>();
         foreach (float lane in new[] { -2.5f, -1f, 0.5f })
             Assert.InRange(walkers.Count(w => w.transform.position.y == lane && w.GetComponent<Animal>()), 1, 2);
+        Assert.Contains(walkers, w => w.GetComponent<Human>()?.IsProtected == true);
         Play("wait 30");
         Assert.All(walkers, w => Assert.InRange(w.transform.position.x, -8.2f, 8.2f));
         Load(EScenes.Game_Rural);
