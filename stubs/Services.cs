@@ -127,7 +127,7 @@ namespace UnityEngine
     {
         public static void Log(object message) => Console.WriteLine(message?.ToString() ?? "Null");
         public static void LogError(object message) => Console.WriteLine("Error: " + message);
-        public static void LogException(Exception exception) => Console.WriteLine("Exception: " + exception);
+        public static void LogException(Exception exception) => Console.WriteLine("Exception: " + exception.GetType().Name + ": " + exception.Message);
 
         /// <summary>Pauses the editor; there is no editor here.</summary>
         public static void Break() => Console.WriteLine("Debug.Break");

@@ -78,7 +78,7 @@ public static class Commands
         return true;
     }
 
-    /// <summary>What a wired button does: calls that public method on the object's components.</summary>
+    /// <summary>What a wired button does: calls that public method on the object's components; what it throws is logged, as the engine does.</summary>
     static void Press(string objectName, string method, string arg)
     {
         GameObject go = GameObject.Find(objectName);
@@ -97,7 +97,14 @@ public static class Commands
             {
                 object[] args = arg == null ? new object[0] : new[] { Convert(arg, m.GetParameters()[0].ParameterType) };
                 if (args.Length == 1 && args[0] == null) continue;
-                m.Invoke(component, args);
+                try
+                {
+                    m.Invoke(component, args);
+                }
+                catch (TargetInvocationException e)
+                {
+                    Debug.LogException(e.InnerException);
+                }
                 called = true;
                 break;
             }
