@@ -57,5 +57,11 @@ public class MinigameTests : GameTest
         hud.NextInstruction();
         hud.ResetInstructions();
         Assert.Equal((true, false, false, false), (pages[0].activeSelf, pages[1].activeSelf, previous.activeSelf, back.activeSelf));
+
+        // A press past the last page throws: it is logged as one line and the next command runs.
+        Play("press InstrucoesHUD NextInstruction", "press InstrucoesHUD NextInstruction", "press InstrucoesHUD NextInstruction",
+            "press InstrucoesHUD ResetInstructions");
+        Assert.Contains("Exception: ArgumentOutOfRangeException", log.ToString());
+        Assert.True(pages[0].activeSelf);
     }
 }
