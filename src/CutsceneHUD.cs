@@ -21,13 +21,14 @@ public class CutsceneHUD : HUD<CutsceneHUD>
 
     int currentCutsceneIndex;
     bool ChangeLevelAfterCutscene;
+    Coroutine cutsceneCO;
 
     void Start()
     {
         if (gameState == null || gameState.CurrentStage == null || gameState.CurrentStage.CutsceneImage == null || gameState.CurrentStage.CutsceneImage.Length == 0 || cutsceneImageDuration <= 0)
         {
-            Debug.Log(gameState.CurrentStage);
-            Debug.Log(gameState.CurrentStage.name);
+            Debug.Log(gameState != null ? gameState.CurrentStage : null);
+            Debug.Log(gameState != null && gameState.CurrentStage != null ? gameState.CurrentStage.name : null);
         }
     }
 
@@ -71,7 +72,7 @@ public class CutsceneHUD : HUD<CutsceneHUD>
         if (gameState == null || gameState.CurrentStage == null || gameState.CurrentStage.CutsceneImage == null || gameState.CurrentStage.CutsceneImage.Length == 0)
             return;
 
-        StartCoroutine(PlayCutsceneCO(images, time));
+        cutsceneCO = StartCoroutine(PlayCutsceneCO(images, time));
         // StartCoroutine runs up to the first yield right away. So the first sprite is set and the
         // HUD is shown before the started listeners run.
         events.cutsceneStarted.Invoke();
@@ -144,6 +145,7 @@ public class CutsceneHUD : HUD<CutsceneHUD>
 
     public void Skip()
     {
+        if (cutsceneCO != null) StopCoroutine(cutsceneCO);
         EndCutscene();
     }
 

@@ -182,6 +182,7 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(IEnumerator routine) => Coroutine.Stop(c => c.owner == this && c.routine == routine);
+        public void StopCoroutine(Coroutine routine) => Coroutine.Stop(c => c == routine);
         public void StopAllCoroutines() => Coroutine.Stop(c => c.owner == this);
     }
 

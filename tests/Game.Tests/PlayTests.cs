@@ -115,6 +115,21 @@ public class PlayTests : GameTest
         Assert.Equal(0, Panel("CutsceneHUD").alpha);
     }
 
+    [Fact]
+    public void Evolve_SkippedCutsceneEndsOnce()
+    {
+        StartPlaying();
+        Walker<LoboGuara>("LoboGuara");
+        Throw();
+        Play("wait 4.2");
+        int ended = 0;
+        Inspector.Get<CutsceneHUD.Events>(Find<CutsceneHUD>(), "events").cutsceneEnded.AddListener(() => ended++);
+        Play("press CutsceneHUD Skip");
+        Assert.Equal(0, Panel("CutsceneHUD").alpha);
+        Play("wait 2");
+        Assert.Equal(1, ended);
+    }
+
     /// <summary>A full meter on the last stage finishes the setting, until none is left.</summary>
     [Fact]
     public void FinishSettings_EachFinishedSettingLeadsToAnotherThenVictory()
