@@ -75,12 +75,12 @@ public class FloatVariableSO : ScriptableObject
 
     public void Increase()
     {
-        Value = Mathf.Min(minMax.y, ++Value);
+        Value = Mathf.Min(minMax.y, Value + 1);
     }
 
     public void Decrease()
     {
-        Value = Mathf.Max(minMax.x, --Value);
+        Value = Mathf.Max(minMax.x, Value - 1);
     }
 
     public void OnValidate()

@@ -107,6 +107,7 @@ public class ComponentTests : GameTest
         variable.Add(5);
         variable.Decrease();
         variable.Decrease();
+        variable.Decrease();
         Assert.Equal(new[] { "change 1", "change 2", "above 1", "max", "change 1", "change 0", "min" }, hits);
     }
 
