@@ -105,7 +105,7 @@ public class FloatVariableListener : MonoBehaviour
         }
 
         // Runs after OnChangeEvent, so comparison reactions see the effects of change reactions.
-        if (listener.valueCheckEvents != null && listener.valueCheckEvents.Count > 0)
+        if (listener != null && listener.valueCheckEvents != null && listener.valueCheckEvents.Count > 0)
         {
             foreach (ValueCheckEvent checkEvent in listener.valueCheckEvents)
             {

@@ -53,7 +53,7 @@ public class InstructionsHUD : MonoBehaviour
             btnNext.SetActive(false);
             btnBack.SetActive(true);
         }
-        else if (currentIndex > 0)
+        if (currentIndex > 0)
         {
             btnPrevious.SetActive(true);
         }

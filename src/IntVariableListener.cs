@@ -103,7 +103,7 @@ public class IntVariableListener : MonoBehaviour
             listener.OnChangeEvent.Invoke(_value);
         }
 
-        if (listener.valueCheckEvents != null && listener.valueCheckEvents.Count > 0)
+        if (listener != null && listener.valueCheckEvents != null && listener.valueCheckEvents.Count > 0)
         {
             foreach (ValueCheckEvent checkEvent in listener.valueCheckEvents)
             {
