@@ -99,7 +99,7 @@ public class EvolutionSystem : MonoBehaviour {
     IEnumerator AddBloodLevelDuringTime (Grabbable _currentGrabbable, float _time) {
         float bloodToAdd = 0;
         // Starting level kept so the total added is exact, not the sum of frame steps.
-        float CurrentBloodLevell = CurrentBloodLevel;
+        float startBloodLevel = CurrentBloodLevel;
         switch (_currentGrabbable.Size) {
             case ESize.Small:
                 bloodToAdd = CurrentStage.BloodToSmall;
@@ -126,7 +126,7 @@ public class EvolutionSystem : MonoBehaviour {
             time -= Time.deltaTime;
         }
         events.OnStopGettingBlood.Invoke ();
-        CurrentBloodLevel = CurrentBloodLevell + bloodToAdd;
+        CurrentBloodLevel = startBloodLevel + bloodToAdd;
     }
 
     void StopAddBlood () {

@@ -16,9 +16,9 @@ public class ObjectPooler : MonoBehaviour {
     private void Start() {
         queueObjects = new Queue<GameObject>();
         for (int i = 0; i < poolSize; i++) {
-            var objectQueue = Instantiate(prefab);
-            objectQueue.SetActive(false);
-            queueObjects.Enqueue(objectQueue); ;
+            var pooledObject = Instantiate(prefab);
+            pooledObject.SetActive(false);
+            queueObjects.Enqueue(pooledObject);
         }
     }
 

@@ -163,8 +163,8 @@ public class PullAndRelease : MonoBehaviour
 
     void Pull()
     {
-        Vector2 v2 = input.GetPosition();
-        Vector2 newDir = v2 - startPos;
+        Vector2 inputPosition = input.GetPosition();
+        Vector2 newDir = inputPosition - startPos;
         if (newDir.sqrMagnitude > radius)
             newDir = newDir.normalized * radius;
         transform.position = startPos + newDir;

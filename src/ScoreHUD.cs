@@ -10,7 +10,7 @@ public class ScoreHUD : HUD<ScoreHUD>
     /// </summary>
     [SerializeField] private Object IscorableComp;
 
-    private IScorable Iscorable;
+    private IScorable scorable;
     private int currentScore;
 
     protected override void Awake()
@@ -18,7 +18,7 @@ public class ScoreHUD : HUD<ScoreHUD>
         base.Awake();
         if (IscorableComp != null && IscorableComp is IScorable)
         {
-            Iscorable = (IScorable)IscorableComp;
+            scorable = (IScorable)IscorableComp;
         }
     }
 
@@ -27,9 +27,9 @@ public class ScoreHUD : HUD<ScoreHUD>
     /// </summary>
     void Update()
     {
-        if (Iscorable != null)
+        if (scorable != null)
         {
-            score.text = Iscorable.GetScore().ToString();
+            score.text = scorable.GetScore().ToString();
         }
     }
 }

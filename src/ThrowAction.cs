@@ -123,9 +123,8 @@ public class ThrowAction : MonoBehaviour {
     /// Point on the circle of radius maxDragRange around the anchor in the input's direction.
     /// </summary>
     private Vector2 GetNormalizedInputPosition () {
-        Vector2 distance = (input.GetPosition () - anchorPosition).normalized * maxDragRange;
-        Vector2 newDistance = anchorPosition + distance;
-        return newDistance;
+        Vector2 offset = (input.GetPosition () - anchorPosition).normalized * maxDragRange;
+        return anchorPosition + offset;
     }
 
     public void OnHoldPlayerListener (EventMessage msg) {
