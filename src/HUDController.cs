@@ -98,8 +98,7 @@ public class HUDController : MonoBehaviour
     {
         while (canvasGroup.alpha > 0)
         {
-            float min = 0;
-            canvasGroup.alpha = Mathf.Max(min, canvasGroup.alpha -= Time.deltaTime * speed);
+            canvasGroup.alpha = Mathf.Max(0, canvasGroup.alpha -= Time.deltaTime * speed);
             yield return null;
         }
     }

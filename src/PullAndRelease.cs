@@ -145,8 +145,7 @@ public class PullAndRelease : MonoBehaviour
     {
         // A zero offset normalizes to zero, so input exactly on the anchor returns startPos.
         Vector2 offSet = (input.GetPosition() - startPos).normalized * maxDragRange;
-        Vector2 inputPoint = startPos + offSet;
-        return inputPoint;
+        return startPos + offSet;
     }
 
     private void SetupInputBasedOnPlatform()

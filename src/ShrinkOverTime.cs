@@ -56,7 +56,6 @@ public class ShrinkOverTime : MonoBehaviour
     private void Shrink()
     {
         Vector2 objectSize = transform.localScale;
-        Vector2 velocity = Rigidbody2d.velocity.normalized;
         // Stronger throws shrink slower: magnitude 9100 gives 0.5*6/(9100*0.8) ≈ 0.00041 per
         // second.
         float shrinkAmout = Time.deltaTime * shrinkSpeed * 6 / (pullAndRelease.GetThrowDirection().magnitude * 0.8f);

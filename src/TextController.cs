@@ -26,7 +26,7 @@ public class TextController : MonoBehaviour {
 		if (percent) {
 			text.text = (_value*100).ToString () + "%";
 		} else {
-			text.text = (_value).ToString ();
+			text.text = _value.ToString ();
 		}
 	}
 }

@@ -110,12 +110,10 @@ public class ThrowAction : MonoBehaviour {
     }
 
     private void GrabEventListener (EventMessage _msg) {
-        GrabEvent msg = ((GrabEvent) _msg);
         isOnAir = false;
     }
 
     private void UnGrabEventListener (EventMessage _msg) {
-        UnGrabEvent msg = ((UnGrabEvent) _msg);
         isOnAir = false;
     }
 
